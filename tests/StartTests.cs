@@ -41,7 +41,6 @@ public unsafe class StartTests
         int holders = Module1.atv;
         Module1.OnDomainUnload(null, EventArgs.Empty);
         Assert.Equal(holders, Module1.atv);
-        Module1.ResetUnloadHandled();
     }
 
     [Theory]
