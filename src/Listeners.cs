@@ -78,7 +78,17 @@ internal partial class Module1
             SetHandleObject(AllocateHandle((ob*)((byte*)self + 48)), new StreamWriter(accepted.GetStream(), utf8) { AutoFlush = true, NewLine = "\n" });
         }
 
-        string line = ((StreamReader)GetHandleObject((ob*)((byte*)self + 40))).ReadLine();
+        string line;
+        try
+        {
+            line = ((StreamReader)GetHandleObject((ob*)((byte*)self + 40))).ReadLine();
+        }
+        catch (IOException)
+        {
+            // A connection that the client reset has ended as well.
+            line = null;
+        }
+
         if (line == null)
         {
             return null;
@@ -95,8 +105,15 @@ internal partial class Module1
 
     internal static unsafe void RpcReport(SceneListener* self, LcOpSceneConvertServer.Status status, char* text)
     {
-        // One line back to the client per status: "<Status>\t<text>".
-        ((StreamWriter)GetHandleObject((ob*)((byte*)self + 48))).WriteLine(status + "\t" + new string(text));
+        // One line back to the client per status: "<Status>\t<text>". A client that has gone
+        // hears no more; the conversion goes on and its next read ends the session.
+        try
+        {
+            ((StreamWriter)GetHandleObject((ob*)((byte*)self + 48))).WriteLine(status + "\t" + new string(text));
+        }
+        catch (IOException)
+        {
+        }
     }
 
     internal static unsafe void RpcDispose(SceneListener* self)

@@ -99,8 +99,8 @@ internal partial class Module1
     internal static unsafe int bcj(int argc, char** argv)
     {
         // -test takes the input, output and log paths, -rpc a port and a name. An unknown
-        // argument, a missing value, a port that is not a number, or no mode at all prints the
-        // usage and returns -1.
+        // argument, a missing value, a port that is not a number from 1 to 65535, or no mode at
+        // all prints the usage and returns -1.
         MyOptions myOptions = default;
         std.hv* options = (std.hv*)&myOptions;
         std.iz* values = (std.iz*)((byte*)&myOptions + 24);
@@ -149,7 +149,7 @@ internal partial class Module1
             int first = *IntAt(values, (ulong)rpc);
             int whole = 0;
             int port = WideStringToInt(argv[first], &whole);
-            if (whole != 0)
+            if (whole != 0 && port >= 1 && port <= 65535)
             {
                 listener = (SceneListener*)SceneListenerRpcConstruct((SceneListenerRPC*)@new(56ul), (uint)port, argv[first + 1]);
             }

@@ -43,10 +43,7 @@ public class ConversionTests
     [Fact]
     public void RpcModeConvertsARequestAndStops()
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        int port = FreePort();
         string input = Run.TempFile("scene.txt", "cube\nsphere\n");
         string output = Run.TempFile("out.txt");
         int result = -2;
@@ -68,6 +65,63 @@ public class ConversionTests
         Assert.True(server.Join(10000));
         Assert.Equal(0, result);
         Assert.Equal(new[] { "cube", "sphere" }, File.ReadAllLines(output).Skip(3));
+    }
+
+    [Fact]
+    public void RpcModeKeepsTheConversionOfAClientThatCloses()
+    {
+        // The client closes before the statuses come (the server's writes fail), or resets the
+        // connection once they came (the server's next read fails): the session ends, and the
+        // conversion stands.
+        foreach (bool reset in new[] { false, true })
+        {
+            int port = FreePort();
+            string input = Run.TempFile("scene.txt", "cube\n");
+            string output = Run.TempFile("out.txt");
+            object result = null;
+            Thread server = new Thread(() =>
+            {
+                try
+                {
+                    result = Run.Wmain(out _, "-rpc", port.ToString(), "tests");
+                }
+                catch (Exception exception)
+                {
+                    result = exception;
+                }
+            });
+            server.Start();
+
+            using (TcpClient client = Connect(port))
+            {
+                client.Client.Send(System.Text.Encoding.UTF8.GetBytes(input + "\t" + output + "\n"));
+                // The three statuses: the two paths, the words and their tabs and line ends.
+                int statuses = input.Length + 2 * output.Length + "Loading\t\nSaving\t\nFinished\t\n".Length;
+                for (int wait = 0; reset && client.Available < statuses && wait < 1000; wait++)
+                {
+                    Thread.Sleep(10);
+                }
+
+                if (reset)
+                {
+                    // The socket alone, with the statuses unread, closes with a reset.
+                    client.Client.Close();
+                }
+            }
+
+            Assert.True(server.Join(10000));
+            Assert.Equal(0, result);
+            Assert.Equal("cube", File.ReadAllLines(output)[3]);
+        }
+    }
+
+    private static int FreePort()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
     }
 
     private static TcpClient Connect(int port)

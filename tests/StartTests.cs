@@ -48,6 +48,7 @@ public unsafe class StartTests
     [InlineData("input.txt")]
     [InlineData("-test", "a.txt", "b.txt")]
     [InlineData("-rpc", "port", "name")]
+    [InlineData("-rpc", "70000", "name")]
     public void BadCommandLinesPrintUsageAfterStartUpAndShutdown(params string[] args)
     {
         Assert.Equal(-1, Run.Wmain(out string printed, args));
