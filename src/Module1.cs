@@ -1277,7 +1277,7 @@ internal partial class Module1
         // and the remaining teardown steps follow in this exact sequence. Reordering them could
         // tear down a part that is still in use.
         ShutdownModeller(null);
-        delete((void*)xl, 8uL);
+        delete((void*)modellerInterface, 8uL);
         NativeProc08();
         NativeProc27();
         NativeProc19();
@@ -1309,8 +1309,8 @@ internal partial class Module1
         }
         // Startup must come before the run, and Shutdown runs only after the run returns, so the
         // run's result is what the process returns.
-        bca();
-        int result = bcj(argc, argv);
+        Startup();
+        int result = Run(argc, argv);
         Shutdown();
         return result;
     }
@@ -1324,7 +1324,7 @@ internal partial class Module1
 
     internal static unsafe void TidyOptions(std.hv* self)
     {
-        bdl(self);
+        Tidy(self);
     }
 
     internal static unsafe int* IntAt(std.iz* self, ulong _Pos)
@@ -1336,7 +1336,7 @@ internal partial class Module1
 
     internal static unsafe void TidyInts(std.iz* self)
     {
-        bdv(self);
+        Tidy(self);
     }
 
     internal static unsafe std.bv* AssignString(std.bv* self, std.bv* _Right)
@@ -1345,7 +1345,7 @@ internal partial class Module1
         if (self != _Right)
         {
             // Position 0 with the maximum count copies the whole of the right string.
-            bei(self, _Right, 0ul, ulong.MaxValue);
+            Assign(self, _Right, 0ul, ulong.MaxValue);
         }
 
         return self;
@@ -1439,7 +1439,7 @@ internal partial class Module1
 
     internal static unsafe std.bv* Assign(std.bv* self, std.bv* _Right)
     {
-        return bei(self, _Right, 0ul, ulong.MaxValue);
+        return Assign(self, _Right, 0ul, ulong.MaxValue);
     }
 
     internal static unsafe std.jm* GetAllocator(std.jr* self)
@@ -1689,7 +1689,7 @@ internal partial class Module1
     internal static unsafe bool StringsEqual(std.bv* _Left, std.bv* _Right)
     {
         // Equality is true only when the three-way comparison returns zero.
-        return bhy(_Left, _Right) == 0;
+        return Compare(_Left, _Right) == 0;
     }
 
     internal static unsafe CommandLineParser.Option* AddressOf(CommandLineParser.Option* _Val)
@@ -1714,7 +1714,7 @@ internal partial class Module1
     {
         if (_Ptr != null)
         {
-            bbp(_Ptr, source);
+            OptionCopyConstruct(_Ptr, source);
         }
     }
 
@@ -1785,7 +1785,7 @@ internal partial class Module1
 
     internal static unsafe CommandLineParser.Option* UninitializedMoveOptions(std.hv* self, CommandLineParser.Option* _First, CommandLineParser.Option* _Last, CommandLineParser.Option* _Ptr)
     {
-        return biq(_First, _Last, _Ptr, (std.jm*)self);
+        return UninitializedMove(_First, _Last, _Ptr, (std.jm*)self);
     }
 
     internal static unsafe void Construct(std.dr* self, char** _Ptr, char** source)
@@ -1842,7 +1842,7 @@ internal partial class Module1
         // first. For example, "ab" compared with "abc" gives -1.
         ulong shorterSize = (_Left_size >= _Right_size) ? _Right_size : _Left_size;
         ulong compareCount = shorterSize;
-        int comparison = bbh(_Left, _Right, compareCount);
+        int comparison = WideCharCompare(_Left, _Right, compareCount);
         if (comparison != 0)
         {
             return comparison;
@@ -1858,7 +1858,7 @@ internal partial class Module1
     {
         if (_Ptr != null)
         {
-            bbp(_Ptr, source);
+            OptionCopyConstruct(_Ptr, source);
         }
     }
 
@@ -1949,7 +1949,7 @@ internal partial class Module1
     {
         if (_Ptr != null)
         {
-            bbp(_Ptr, source);
+            OptionCopyConstruct(_Ptr, source);
         }
     }
 
@@ -1991,7 +1991,7 @@ internal partial class Module1
 
     internal static unsafe void Destroy(std.jm* self, CommandLineParser.Option* _Ptr)
     {
-        bbz(_Ptr);
+        OptionDestruct(_Ptr);
     }
 
     internal static unsafe int* Move(int* _Src)
@@ -2020,7 +2020,7 @@ internal partial class Module1
 
     internal static unsafe void TraitsDestroy(std.kb* _Al, CommandLineParser.Option* _Ptr)
     {
-        bbz(_Ptr);
+        OptionDestruct(_Ptr);
     }
 
     internal static unsafe std._Really_trivial_ptr_iterator_tag* MakeTag(std._Really_trivial_ptr_iterator_tag* self, int** first, int** last)
@@ -2035,12 +2035,12 @@ internal partial class Module1
 
     internal static unsafe void Destroy(std.kb* self, CommandLineParser.Option* _Ptr)
     {
-        bbz(_Ptr);
+        OptionDestruct(_Ptr);
     }
 
     internal static unsafe void* DeleteOption(CommandLineParser.Option* self, uint flags)
     {
-        bbz(self);
+        OptionDestruct(self);
         // Bit 0 of the flags decides whether the memory is freed as well; the cleanup itself
         // always runs. 80 must match the option size.
         if ((flags & 1u) != 0u)
@@ -2100,7 +2100,7 @@ internal partial class Module1
 
     internal static unsafe void* DeleteLoadFileData(LoadFileData* self, uint flags)
     {
-        bkn(self);
+        LoadFileDataDestruct(self);
         if ((flags & 1u) != 0u)
         {
             // 64 bytes must match the allocation size of LoadFileData.
@@ -2114,7 +2114,7 @@ internal partial class Module1
     {
         // The host is created lazily on the first call and cached; every later call returns the
         // same instance.
-        if (ajq == null)
+        if (hostInstance == null)
         {
             // 112 bytes are reserved here, and this size must match the delete below.
             SceneConvertServerHost* ptr = (SceneConvertServerHost*)(nint)@new(112ul);
@@ -2125,7 +2125,7 @@ internal partial class Module1
             {
                 if (ptr != null)
                 {
-                    result = blb(ptr);
+                    result = SceneConvertServerHostConstruct(ptr);
                     constructed = true;
                 }
                 else
@@ -2146,10 +2146,10 @@ internal partial class Module1
                 }
             }
 
-            ajq = result;
+            hostInstance = result;
         }
 
-        return ajq;
+        return hostInstance;
     }
 
     internal static unsafe void ConfigureHost(SceneConvertServerHost* host)
@@ -2169,7 +2169,7 @@ internal partial class Module1
 
     internal static unsafe std.mi* Dereference(std.mn* self)
     {
-        return bnj((std.mo*)self);
+        return Dereference((std.mo*)self);
     }
 
     internal static unsafe std.mi* Allocate(std.mp* self, ulong _Count)
@@ -2475,7 +2475,7 @@ internal partial class Module1
 
     internal static unsafe void SceneListenerDispose(SceneListener* self)
     {
-        bqp(self);
+        InvokeDispose(self);
     }
 
     internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
@@ -2522,14 +2522,14 @@ internal partial class Module1
     {
         // Native initialization is needed when either startup path is available and not yet marked
         // done; the second path also requires the native startup state to still be uninitialized.
-        return (bqz() && !atu) || (bra() &&
-            !aua && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_uninitialized);
+        return (HasNative() && !nativeInitialized) || (HasPerProcess() &&
+            !perProcessInitialized && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_uninitialized);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool GetInitializedState()
     {
-        return ats;
+        return defaultDomainReady;
     }
 
     internal static void ResetModuleInitialized()
@@ -2572,7 +2572,7 @@ internal partial class Module1
     {
         // Sets the failure message before the step, so an exception from it reports this stage.
         SetHandleString((ob*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        brd();
+        InitializeNative();
     }
 
     [SecurityCritical]
@@ -2595,15 +2595,15 @@ internal partial class Module1
         // The native exit callbacks must run before the startup state is reset; the state returns
         // to uninitialized only when this module performed the startup itself.
         _exit_callback();
-        atu = false;
-        if (atx)
+        nativeInitialized = false;
+        if (nativeStartupOwned)
         {
             _cexit();
             __scrt_current_native_startup_state = __scrt_native_startup_state.__scrt_uninitialized;
-            atx = false;
+            nativeStartupOwned = false;
         }
 
-        aua = false;
+        perProcessInitialized = false;
         return 0;
     }
 
@@ -2619,11 +2619,11 @@ internal partial class Module1
         {
             // Read whether this was the last reference before the exit callbacks run, so the final
             // teardown happens only once and only after those callbacks.
-            bool lastReference = Interlocked.Decrement(ref atv) == 0;
+            bool lastReference = Interlocked.Decrement(ref domainCount) == 0;
             RunAppExitCallback();
             if (lastReference)
             {
-                bru();
+                UninitializeDefaultDomain();
             }
         }
     }
@@ -2637,11 +2637,11 @@ internal partial class Module1
         {
             // Same order as the unload path: decrement first, run the exit callbacks, then tear
             // down only when the count reached zero.
-            bool lastReference = Interlocked.Decrement(ref atv) == 0;
+            bool lastReference = Interlocked.Decrement(ref domainCount) == 0;
             RunAppExitCallback();
             if (lastReference)
             {
-                bru();
+                UninitializeDefaultDomain();
             }
         }
         catch (Exception nestedException)
@@ -2689,12 +2689,12 @@ internal partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref atv);
+                Interlocked.Increment(ref domainCount);
                 countIncremented = true;
             }
             // If this throws, the catch blocks below undo the increment and rethrow with the
             // message set most recently through the handle.
-            brr(self);
+            InitializeStages(self);
         }
         catch (Exception exception)
         {
@@ -2787,7 +2787,7 @@ internal partial class Module1
         // The stored handle is cleared before the new object is recorded, so no stale handle
         // remains in place.
         lockHandle = null;
-        bsh(value);
+        StoreLockObject(value);
     }
 
     [SecurityCritical]
@@ -2795,7 +2795,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsLockCreated()
     {
-        return bsi() != null;
+        return GetLockObject() != null;
     }
 
     [SecurityCritical]
@@ -2822,7 +2822,7 @@ internal partial class Module1
         lockRefCount = lockRefCount + -1;
         if (lockRefCount == 0)
         {
-            bsj();
+            FreeLockHandle();
         }
     }
 
@@ -2830,14 +2830,14 @@ internal partial class Module1
     [SecurityCritical]
     internal static void EnterLock()
     {
-        System.Threading.Monitor.Enter(bsi());
+        System.Threading.Monitor.Enter(GetLockObject());
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static void ExitLock()
     {
-        System.Threading.Monitor.Exit(bsi());
+        System.Threading.Monitor.Exit(GetLockObject());
     }
 
     [DebuggerStepThrough]
@@ -2902,9 +2902,9 @@ internal partial class Module1
             System.IntPtr buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
             // Only the encoded form of the pointer is stored; readers must decode it before they
             // use it.
-            awb = (delegate*<void>*)EncodePointer(buffer.ToPointer());
-            awf = awb;
-            awc = 32ul;
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(buffer.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32ul;
             result = 1;
         }
 

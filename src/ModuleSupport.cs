@@ -5,34 +5,34 @@ internal partial class Module1
 {
     // How many domains hold the module: Initialize raises it, the unload path lowers it.
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static int atv;
+    internal static int domainCount;
 
     // The native part is up.
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool atu;
+    internal static bool nativeInitialized;
 
     // The per-process part is up.
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool aua;
+    internal static bool perProcessInitialized;
 
     // This module did the native startup itself.
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool atx;
+    internal static bool nativeStartupOwned;
 
     // The default domain is ready.
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool ats;
+    internal static bool defaultDomainReady;
 
     // The per-process exit list: encoded begin and end, and its size in entries. Held as void*,
     // like the per-domain list: Mono cannot load a field typed as a pointer to a function pointer.
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe void* awb;
+    internal static unsafe void* __onexitbegin_m;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe void* awf;
+    internal static unsafe void* __onexitend_m;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static ulong awc;
+    internal static ulong __exit_list_size;
 
     // No entry reason has been given yet.
     [System.Runtime.CompilerServices.FixedAddressValueType]
@@ -41,7 +41,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
 
-    internal static unsafe void brr(b.LanguageSupport* self)
+    internal static unsafe void InitializeStages(b.LanguageSupport* self)
     {
         // Each stage sets its failure message first, so a load exception names the stage it
         // failed in. Only the default domain initializes the native part.
@@ -64,42 +64,42 @@ internal partial class Module1
         RegisterUnloadEvents(self);
     }
 
-    internal static void brd()
+    internal static void InitializeNative()
     {
         // The startup state moves to initialized only when nobody started it before, and then
         // this module owns it and resets it at exit.
         if (NeedsNativeInitialization())
         {
-            atu = true;
-            aua = true;
+            nativeInitialized = true;
+            perProcessInitialized = true;
             if (__scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_uninitialized)
             {
                 __scrt_current_native_startup_state = __scrt_native_startup_state.__scrt_initialized;
-                atx = true;
+                nativeStartupOwned = true;
             }
         }
 
-        ats = true;
+        defaultDomainReady = true;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bqz()
+    internal static bool HasNative()
     {
         // The module has a native part.
         return true;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bra()
+    internal static bool HasPerProcess()
     {
         // The module has per-process state.
         return true;
     }
 
-    internal static unsafe void bru()
+    internal static unsafe void UninitializeDefaultDomain()
     {
         // The native exit work runs only while some part is still up.
-        if (atu || aua)
+        if (nativeInitialized || perProcessInitialized)
         {
             NativeExitCallback(null);
         }
@@ -107,7 +107,7 @@ internal partial class Module1
 
     internal static unsafe void _exit_callback()
     {
-        RunExitList(ref awb, ref awf, ref awc);
+        RunExitList(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size);
     }
 
     internal static unsafe void _app_exit_callback()
@@ -146,7 +146,7 @@ internal partial class Module1
         TerminateLock();
     }
 
-    internal static unsafe void bsh(object value)
+    internal static unsafe void StoreLockObject(object value)
     {
         // The handle is allocated on the first store and reused after that.
         if (lockHandle == null)
@@ -160,13 +160,13 @@ internal partial class Module1
         }
     }
 
-    internal static object bsi()
+    internal static object GetLockObject()
     {
         ValueType handle = GetLockHandle();
         return handle == null ? null : ((GCHandle)handle).Target;
     }
 
-    internal static unsafe void bsj()
+    internal static unsafe void FreeLockHandle()
     {
         ((GCHandle)GetLockHandle()).Free();
         lockHandle = null;

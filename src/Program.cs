@@ -7,11 +7,11 @@ internal partial class Module1
 {
     // The modeller interface that start-up creates and Shutdown frees (8 bytes).
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe LcOpModellerInterface* xl;
+    internal static unsafe LcOpModellerInterface* modellerInterface;
 
     // The host, created by the first GetHost.
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe SceneConvertServerHost* ajq;
+    internal static unsafe SceneConvertServerHost* hostInstance;
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("lcnative", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
@@ -57,7 +57,7 @@ internal partial class Module1
         Console.WriteLine("  SceneConvertServer -rpc <port> <name>");
     }
 
-    internal static unsafe void bca()
+    internal static unsafe void Startup()
     {
         // The host libraries start in the reverse of Shutdown's teardown order: each teardown
         // step NativeProcN is undone by the start step NativeProc(N-1).
@@ -73,7 +73,7 @@ internal partial class Module1
         NativeProc18();
         NativeProc26();
         NativeProc07();
-        xl = ModellerInterfaceConstruct((LcOpModellerInterface*)@new(8ul));
+        modellerInterface = ModellerInterfaceConstruct((LcOpModellerInterface*)@new(8ul));
         ConfigureHost(GetHost());
     }
 
@@ -84,7 +84,7 @@ internal partial class Module1
         CommandLineParser.Option** pointers = (CommandLineParser.Option**)self;
         CommandLineParser.Option* storage = Allocate(GetAllocator((std.jl*)self), (ulong)(pointers[1] - pointers[0]) + 1ul);
         CommandLineParser.Option* option = UninitializedMoveOptions(self, pointers[0], pointers[1], storage);
-        bdl(self);
+        Tidy(self);
         fixed (char* chars = name)
         {
             StringConstruct((std.bv*)option, chars);
@@ -96,7 +96,7 @@ internal partial class Module1
         pointers[1] = pointers[2] = option + 1;
     }
 
-    internal static unsafe int bcj(int argc, char** argv)
+    internal static unsafe int Run(int argc, char** argv)
     {
         // -test takes the input, output and log paths, -rpc a port and a name. An unknown
         // argument, a missing value, a port that is not a number from 1 to 65535, or no mode at
@@ -172,7 +172,7 @@ internal partial class Module1
         return *(int*)((byte*)host + 12) == 0 ? 0 : 1;
     }
 
-    internal static unsafe SceneConvertServerHost* blb(SceneConvertServerHost* self)
+    internal static unsafe SceneConvertServerHost* SceneConvertServerHostConstruct(SceneConvertServerHost* self)
     {
         // All 112 bytes start zeroed: no listener, no conversions counted.
         for (int i = 0; i < 14; i++)
@@ -183,13 +183,13 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void bqp(SceneListener* self)
+    internal static unsafe void InvokeDispose(SceneListener* self)
     {
         // The dispose entry is the listener's third function pointer.
         (*(delegate*<SceneListener*, void>*)((byte*)self + 16))(self);
     }
 
-    internal static unsafe void bkn(LoadFileData* self)
+    internal static unsafe void LoadFileDataDestruct(LoadFileData* self)
     {
         FreeHandle((ob*)((byte*)self + 8));
         FreeHandle((ob*)((byte*)self + 16));

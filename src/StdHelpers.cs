@@ -81,7 +81,7 @@ internal partial class Module1
         StringConstruct(self);
     }
 
-    internal static unsafe std.bv* bei(std.bv* self, std.bv* _Right, ulong _Roff, ulong _Count)
+    internal static unsafe std.bv* Assign(std.bv* self, std.bv* _Right, ulong _Roff, ulong _Count)
     {
         // The position must lie within the right string; the count is cut to the characters
         // that follow it.
@@ -94,12 +94,12 @@ internal partial class Module1
         return StringAssignChars(self, StringChars(_Right) + _Roff, Math.Min(_Count, size - _Roff));
     }
 
-    internal static unsafe int bhy(std.bv* _Left, std.bv* _Right)
+    internal static unsafe int Compare(std.bv* _Left, std.bv* _Right)
     {
         return CompareChars(StringChars(_Left), *(ulong*)((byte*)_Left + 16), StringChars(_Right), *(ulong*)((byte*)_Right + 16));
     }
 
-    internal static unsafe int bbh(char* _First1, char* _First2, ulong _Count)
+    internal static unsafe int WideCharCompare(char* _First1, char* _First2, ulong _Count)
     {
         // Characters compare as unsigned 16-bit values; the first difference decides.
         for (ulong i = 0ul; i < _Count; i++)
@@ -113,7 +113,7 @@ internal partial class Module1
         return 0;
     }
 
-    internal static unsafe void bdl(std.hv* self)
+    internal static unsafe void Tidy(std.hv* self)
     {
         // Each option is destroyed, then the storage is freed and the three pointers nulled.
         CommandLineParser.Option** pointers = (CommandLineParser.Option**)self;
@@ -130,7 +130,7 @@ internal partial class Module1
         pointers[0] = pointers[1] = pointers[2] = null;
     }
 
-    internal static unsafe void bdv(std.iz* self)
+    internal static unsafe void Tidy(std.iz* self)
     {
         int** pointers = (int**)self;
         if (pointers[0] != null)
@@ -141,7 +141,7 @@ internal partial class Module1
         pointers[0] = pointers[1] = pointers[2] = null;
     }
 
-    internal static unsafe CommandLineParser.Option* bbp(CommandLineParser.Option* self, CommandLineParser.Option* _Right)
+    internal static unsafe CommandLineParser.Option* OptionCopyConstruct(CommandLineParser.Option* self, CommandLineParser.Option* _Right)
     {
         // The name is copied into a string of its own; the value count and the index of the
         // first value follow it at offset 32.
@@ -150,12 +150,12 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void bbz(CommandLineParser.Option* self)
+    internal static unsafe void OptionDestruct(CommandLineParser.Option* self)
     {
         StringFree((std.bv*)self);
     }
 
-    internal static unsafe CommandLineParser.Option* biq(CommandLineParser.Option* _First, CommandLineParser.Option* _Last, CommandLineParser.Option* _Dest, std.jm* _Al)
+    internal static unsafe CommandLineParser.Option* UninitializedMove(CommandLineParser.Option* _First, CommandLineParser.Option* _Last, CommandLineParser.Option* _Dest, std.jm* _Al)
     {
         // Each option is built at the destination through the allocator; the end is returned.
         for (; _First != _Last; _First++, _Dest++)
@@ -166,7 +166,7 @@ internal partial class Module1
         return _Dest;
     }
 
-    internal static unsafe std.mi* bnj(std.mo* self)
+    internal static unsafe std.mi* Dereference(std.mo* self)
     {
         // The iterator's proxy leads to the deque; its element is map[offset % map size].
         byte* deque = *(byte**)*(byte**)self;

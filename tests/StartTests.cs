@@ -25,22 +25,22 @@ public unsafe class StartTests
         Assert.Contains("-test <input> <output> <log>", capture.ToString());
         Assert.Contains("-rpc <port> <name>", capture.ToString());
         // Initialize set up both exit lists and the lock, and registered the unload handler.
-        Assert.True(Module1.awb != null);
+        Assert.True(Module1.__onexitbegin_m != null);
         Assert.True(Module1.__onexitbegin_app_domain != null);
         Assert.True(Module1.IsLockCreated());
-        Assert.True(Module1.ats);
+        Assert.True(Module1.defaultDomainReady);
         Assert.Contains((EventHandler)Module1.OnDomainUnload, b.ModuleUninitializer._ModuleUninitializer.handlers);
 
         // The unload runs the exit work of both lists and releases the lock; a second event
         // changes nothing.
         Module1.OnDomainUnload(null, EventArgs.Empty);
-        Assert.True(Module1.awb == null);
+        Assert.True(Module1.__onexitbegin_m == null);
         Assert.True(Module1.__onexitbegin_app_domain == null);
         Assert.False(Module1.IsLockCreated());
-        Assert.False(Module1.atu);
-        int holders = Module1.atv;
+        Assert.False(Module1.nativeInitialized);
+        int holders = Module1.domainCount;
         Module1.OnDomainUnload(null, EventArgs.Empty);
-        Assert.Equal(holders, Module1.atv);
+        Assert.Equal(holders, Module1.domainCount);
     }
 
     [Theory]
