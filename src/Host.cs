@@ -35,8 +35,8 @@ internal partial class Module1
         // state owns, then saved to the output. The listener hears Loading, Saving, then
         // Finished; a failure ends in Failed with its reason, which the error log gets as well.
         SceneListener* listener = *(SceneListener**)self;
-        string input = GetHandleString((ob*)((byte*)request + 8));
-        string output = GetHandleString((ob*)((byte*)request + 16));
+        string input = GetHandleString((gcroot*)((byte*)request + 8));
+        string output = GetHandleString((gcroot*)((byte*)request + 16));
         string reason = null;
         Report(listener, LcOpSceneConvertServer.Status.Loading, input);
         fixed (char* inputChars = input, outputChars = output)
@@ -102,8 +102,8 @@ internal partial class Module1
         // handles.
         LoadFileData* data = (LoadFileData*)@new(64ul);
         *(long*)data = (long)action;
-        SetHandleString(AllocateHandle((ob*)((byte*)data + 8)), input);
-        SetHandleString(AllocateHandle((ob*)((byte*)data + 16)), output);
+        SetHandleString(AllocateHandle((gcroot*)((byte*)data + 8)), input);
+        SetHandleString(AllocateHandle((gcroot*)((byte*)data + 16)), output);
         return data;
     }
 }

@@ -14,9 +14,9 @@ internal partial class Module1
         ((void**)p0)[0] = (delegate*<SceneListener*, LoadFileData*>)&TestNextRequest;
         ((void**)p0)[1] = (delegate*<SceneListener*, LcOpSceneConvertServer.Status, char*, void>)&TestReport;
         ((void**)p0)[2] = (delegate*<SceneListener*, void>)&TestDispose;
-        SetHandleString(AllocateHandle((ob*)((byte*)p0 + 24)), new string(p1));
-        SetHandleString(AllocateHandle((ob*)((byte*)p0 + 32)), new string(p2));
-        SetHandleString(AllocateHandle((ob*)((byte*)p0 + 40)), new string(p3));
+        SetHandleString(AllocateHandle((gcroot*)((byte*)p0 + 24)), new string(p1));
+        SetHandleString(AllocateHandle((gcroot*)((byte*)p0 + 32)), new string(p2));
+        SetHandleString(AllocateHandle((gcroot*)((byte*)p0 + 40)), new string(p3));
         *(int*)((byte*)p0 + 48) = 0;
         return p0;
     }
@@ -30,7 +30,7 @@ internal partial class Module1
             return null;
         }
 
-        return NewLoadFileData(LoadFileData.LoadAction.Load, GetHandleString((ob*)((byte*)self + 24)), GetHandleString((ob*)((byte*)self + 32)));
+        return NewLoadFileData(LoadFileData.LoadAction.Load, GetHandleString((gcroot*)((byte*)self + 24)), GetHandleString((gcroot*)((byte*)self + 32)));
     }
 
     internal static unsafe void TestReport(SceneListener* self, LcOpSceneConvertServer.Status status, char* text)
@@ -38,14 +38,14 @@ internal partial class Module1
         // Each status is one line, on the console and at the end of the log file.
         string line = status + ": " + new string(text);
         Console.WriteLine(line);
-        File.AppendAllText(GetHandleString((ob*)((byte*)self + 40)), line + Environment.NewLine);
+        File.AppendAllText(GetHandleString((gcroot*)((byte*)self + 40)), line + Environment.NewLine);
     }
 
     internal static unsafe void TestDispose(SceneListener* self)
     {
-        FreeHandle((ob*)((byte*)self + 24));
-        FreeHandle((ob*)((byte*)self + 32));
-        FreeHandle((ob*)((byte*)self + 40));
+        FreeHandle((gcroot*)((byte*)self + 24));
+        FreeHandle((gcroot*)((byte*)self + 32));
+        FreeHandle((gcroot*)((byte*)self + 40));
     }
 
     internal static unsafe partial SceneListenerRPC* SceneListenerRpcConstruct(SceneListenerRPC* p0, uint p1, char* p2)
@@ -58,7 +58,7 @@ internal partial class Module1
         ((void**)p0)[2] = (delegate*<SceneListener*, void>)&RpcDispose;
         TcpListener socket = new TcpListener(IPAddress.Loopback, (int)p1);
         socket.Start();
-        SetHandleObject(AllocateHandle((ob*)((byte*)p0 + 24)), socket);
+        SetHandleObject(AllocateHandle((gcroot*)((byte*)p0 + 24)), socket);
         *(long*)((byte*)p0 + 32) = *(long*)((byte*)p0 + 40) = *(long*)((byte*)p0 + 48) = 0L;
         Console.WriteLine(new string(p2) + " listening on 127.0.0.1:" + p1);
         return p0;
@@ -68,20 +68,20 @@ internal partial class Module1
     {
         // The client is accepted on the first request. Each line it sends is one request:
         // "<input>\t<output>" loads, "stop" stops, and the end of the stream ends the session.
-        ob* client = (ob*)((byte*)self + 32);
+        gcroot* client = (gcroot*)((byte*)self + 32);
         if (*(long*)client == 0L)
         {
-            TcpClient accepted = ((TcpListener)GetHandleObject((ob*)((byte*)self + 24))).AcceptTcpClient();
+            TcpClient accepted = ((TcpListener)GetHandleObject((gcroot*)((byte*)self + 24))).AcceptTcpClient();
             Encoding utf8 = new UTF8Encoding(false);
             SetHandleObject(AllocateHandle(client), accepted);
-            SetHandleObject(AllocateHandle((ob*)((byte*)self + 40)), new StreamReader(accepted.GetStream(), utf8));
-            SetHandleObject(AllocateHandle((ob*)((byte*)self + 48)), new StreamWriter(accepted.GetStream(), utf8) { AutoFlush = true, NewLine = "\n" });
+            SetHandleObject(AllocateHandle((gcroot*)((byte*)self + 40)), new StreamReader(accepted.GetStream(), utf8));
+            SetHandleObject(AllocateHandle((gcroot*)((byte*)self + 48)), new StreamWriter(accepted.GetStream(), utf8) { AutoFlush = true, NewLine = "\n" });
         }
 
         string line;
         try
         {
-            line = ((StreamReader)GetHandleObject((ob*)((byte*)self + 40))).ReadLine();
+            line = ((StreamReader)GetHandleObject((gcroot*)((byte*)self + 40))).ReadLine();
         }
         catch (IOException)
         {
@@ -109,7 +109,7 @@ internal partial class Module1
         // hears no more; the conversion goes on and its next read ends the session.
         try
         {
-            ((StreamWriter)GetHandleObject((ob*)((byte*)self + 48))).WriteLine(status + "\t" + new string(text));
+            ((StreamWriter)GetHandleObject((gcroot*)((byte*)self + 48))).WriteLine(status + "\t" + new string(text));
         }
         catch (IOException)
         {
@@ -121,22 +121,22 @@ internal partial class Module1
         // The connection, when a client came, then the socket are closed and their handles freed.
         if (*(long*)((byte*)self + 32) != 0L)
         {
-            ((TcpClient)GetHandleObject((ob*)((byte*)self + 32))).Close();
-            FreeHandle((ob*)((byte*)self + 32));
-            FreeHandle((ob*)((byte*)self + 40));
-            FreeHandle((ob*)((byte*)self + 48));
+            ((TcpClient)GetHandleObject((gcroot*)((byte*)self + 32))).Close();
+            FreeHandle((gcroot*)((byte*)self + 32));
+            FreeHandle((gcroot*)((byte*)self + 40));
+            FreeHandle((gcroot*)((byte*)self + 48));
         }
 
-        ((TcpListener)GetHandleObject((ob*)((byte*)self + 24))).Stop();
-        FreeHandle((ob*)((byte*)self + 24));
+        ((TcpListener)GetHandleObject((gcroot*)((byte*)self + 24))).Stop();
+        FreeHandle((gcroot*)((byte*)self + 24));
     }
 
-    internal static unsafe object GetHandleObject(ob* self)
+    internal static unsafe object GetHandleObject(gcroot* self)
     {
         return GCHandle.FromIntPtr(new IntPtr(*(long*)self)).Target;
     }
 
-    internal static unsafe ob* SetHandleObject(ob* self, object value)
+    internal static unsafe gcroot* SetHandleObject(gcroot* self, object value)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)self));
         handle.Target = value;

@@ -12,10 +12,10 @@ internal partial class Module1
     internal static int domainUnloadHandled;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress initProgressA;
+    internal static CrtImplementationDetails.Progress initProgressA;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress initProgressB;
+    internal static CrtImplementationDetails.Progress initProgressB;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int moduleInitialized;
@@ -24,10 +24,10 @@ internal partial class Module1
     internal static bool initializedFlag;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress initProgressC;
+    internal static CrtImplementationDetails.Progress initProgressC;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress initProgressD;
+    internal static CrtImplementationDetails.Progress initProgressD;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     // Held as void*: Mono cannot load a field typed as a pointer to a function pointer.
@@ -2481,23 +2481,23 @@ internal partial class Module1
     internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
     {
         // Keeps both the original failure and the one raised during cleanup.
-        throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
     internal static void ThrowModuleLoadException(string errorMessage)
     {
-        throw new b.ModuleLoadException(errorMessage);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
     }
 
     internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
     {
-        throw new b.ModuleLoadException(errorMessage, innerException);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
     }
 
     internal static void RegisterModuleUninitializer(EventHandler handler)
     {
         // OnDomainUnload is registered here, so it runs when the domain unloads.
-        b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -2549,37 +2549,37 @@ internal partial class Module1
 
     internal static void ResetProgressC()
     {
-        initProgressC = b.Progress.NotStarted;
+        initProgressC = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ResetProgressA()
     {
-        initProgressA = b.Progress.NotStarted;
+        initProgressA = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ResetProgressD()
     {
-        initProgressD = b.Progress.NotStarted;
+        initProgressD = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ResetProgressB()
     {
-        initProgressB = b.Progress.NotStarted;
+        initProgressB = CrtImplementationDetails.Progress.NotStarted;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* self)
+    internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* self)
     {
         // Sets the failure message before the step, so an exception from it reports this stage.
-        SetHandleString((ob*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        SetHandleString((gcroot*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         InitializeNative();
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* self)
+    internal static unsafe void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* self)
     {
-        SetHandleString((ob*)self, "The C++ module failed to load during registration for the unload events.\n");
+        SetHandleString((gcroot*)self, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new EventHandler(OnDomainUnload));
     }
 
@@ -2631,7 +2631,7 @@ internal partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void Cleanup(b.LanguageSupport* self, Exception innerException)
+    internal static unsafe void Cleanup(CrtImplementationDetails.LanguageSupport* self, Exception innerException)
     {
         try
         {
@@ -2655,22 +2655,22 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    internal static unsafe b.LanguageSupport* LanguageSupportConstruct(b.LanguageSupport* self)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* LanguageSupportConstruct(CrtImplementationDetails.LanguageSupport* self)
     {
-        AllocateHandle((ob*)self);
+        AllocateHandle((gcroot*)self);
         return self;
     }
 
     [SecurityCritical]
-    internal static unsafe void LanguageSupportDestruct(b.LanguageSupport* self)
+    internal static unsafe void LanguageSupportDestruct(CrtImplementationDetails.LanguageSupport* self)
     {
-        FreeHandle((ob*)self);
+        FreeHandle((gcroot*)self);
     }
 
     [SecurityCritical]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
-    internal static unsafe void Initialize(b.LanguageSupport* self)
+    internal static unsafe void Initialize(CrtImplementationDetails.LanguageSupport* self)
     {
         // Records whether the shared count was raised, so cleanup after a failure never decrements
         // a count that this call did not increment.
@@ -2680,7 +2680,7 @@ internal partial class Module1
         {
             // The handle string is rewritten before each stage, so a load exception reports the
             // last stage that was entered.
-            SetHandleString((ob*)self, "The C++ module failed to load.\n");
+            SetHandleString((gcroot*)self, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             // The empty try with the work in finally makes the increment and the flag update run
             // together without being interrupted, keeping the count and the flag consistent.
@@ -2703,7 +2703,7 @@ internal partial class Module1
                 Cleanup(self, exception);
             }
 
-            ThrowModuleLoadException(GetHandleString((ob*)self), exception);
+            ThrowModuleLoadException(GetHandleString((gcroot*)self), exception);
         }
         catch
         {
@@ -2712,12 +2712,12 @@ internal partial class Module1
                 Cleanup(self, null);
             }
 
-            ThrowModuleLoadException(GetHandleString((ob*)self), null);
+            ThrowModuleLoadException(GetHandleString((gcroot*)self), null);
         }
     }
 
     [SecuritySafeCritical]
-    internal static unsafe string GetHandleString(ob* self)
+    internal static unsafe string GetHandleString(gcroot* self)
     {
         // The first 8 bytes of the object hold a GCHandle as an integer; the object must have been
         // set up by AllocateHandle and must not have been freed yet.
@@ -2728,7 +2728,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe ob* SetHandleString(ob* self, string text)
+    internal static unsafe gcroot* SetHandleString(gcroot* self, string text)
     {
         IntPtr handlePtr = new IntPtr(*(long*)self);
         GCHandle handle = (GCHandle)handlePtr;
@@ -2738,7 +2738,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeHandle(ob* self)
+    internal static unsafe void FreeHandle(gcroot* self)
     {
         IntPtr handlePtr = new IntPtr(*(long*)self);
         GCHandle handle = (GCHandle)handlePtr;
@@ -2749,7 +2749,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe ob* AllocateHandle(ob* self)
+    internal static unsafe gcroot* AllocateHandle(gcroot* self)
     {
         // The handle starts with a null target; the load stages fill in the message later.
         IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
@@ -2933,7 +2933,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static ModuleHandle GetThisModuleHandle()
     {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [SecurityCritical]

@@ -41,7 +41,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
 
-    internal static unsafe void InitializeStages(b.LanguageSupport* self)
+    internal static unsafe void InitializeStages(CrtImplementationDetails.LanguageSupport* self)
     {
         // Each stage sets its failure message first, so a load exception names the stage it
         // failed in. Only the default domain initializes the native part.
@@ -51,14 +51,14 @@ internal partial class Module1
             InitializeDefaultAppDomain(self);
         }
 
-        SetHandleString((ob*)self, "The C++ module failed to load during native initialization.\n");
-        initProgressC = b.Progress.Started;
+        SetHandleString((gcroot*)self, "The C++ module failed to load during native initialization.\n");
+        initProgressC = CrtImplementationDetails.Progress.Started;
         _initatexit_m();
-        initProgressC = b.Progress.Finished;
-        SetHandleString((ob*)self, "The C++ module failed to load during appdomain initialization.\n");
-        initProgressD = b.Progress.Started;
+        initProgressC = CrtImplementationDetails.Progress.Finished;
+        SetHandleString((gcroot*)self, "The C++ module failed to load during appdomain initialization.\n");
+        initProgressD = CrtImplementationDetails.Progress.Started;
         _initatexit_app_domain();
-        initProgressD = b.Progress.Finished;
+        initProgressD = CrtImplementationDetails.Progress.Finished;
         moduleInitialized = 1;
         // The unload events are registered last, once every list they tear down exists.
         RegisterUnloadEvents(self);

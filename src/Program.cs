@@ -21,7 +21,7 @@ internal partial class Module1
     internal static unsafe int Main(string[] args)
     {
         // The module is initialized first, on a LanguageSupport that lives only for that step.
-        b.LanguageSupport languageSupport = default;
+        CrtImplementationDetails.LanguageSupport languageSupport = default;
         LanguageSupportConstruct(&languageSupport);
         try
         {
@@ -191,7 +191,7 @@ internal partial class Module1
 
     internal static unsafe void LoadFileDataDestruct(LoadFileData* self)
     {
-        FreeHandle((ob*)((byte*)self + 8));
-        FreeHandle((ob*)((byte*)self + 16));
+        FreeHandle((gcroot*)((byte*)self + 8));
+        FreeHandle((gcroot*)((byte*)self + 16));
     }
 }

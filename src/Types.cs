@@ -15,7 +15,7 @@ internal enum __scrt_native_startup_state
 
 // One GCHandle slot: [0] the handle as an integer.
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct ob { }
+internal struct gcroot { }
 
 internal struct _EXCEPTION_POINTERS { }
 internal struct _s__ThrowInfo { }
@@ -110,7 +110,7 @@ namespace std
     internal struct nb { }
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
     // One GCHandle slot holding the message of the load stage under way.
     [StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -192,7 +192,7 @@ internal struct CommandLineParser
 [StructLayout(LayoutKind.Sequential, Size = 48)]
 internal struct MyOptions { }
 
-// [0] LoadAction, [8] input path and [16] output path as ob handles.
+// [0] LoadAction, [8] input path and [16] output path as gcroot handles.
 [StructLayout(LayoutKind.Sequential, Size = 64)]
 internal struct LoadFileData
 {
@@ -211,12 +211,12 @@ internal struct SceneConvertServerHost { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
 internal struct SceneListener { }
 
-// The three entries, then [24] input, [32] output and [40] log paths as ob handles, [48] int
+// The three entries, then [24] input, [32] output and [40] log paths as gcroot handles, [48] int
 // requests handed out.
 [StructLayout(LayoutKind.Sequential, Size = 56)]
 internal struct SceneListenerTest { }
 
-// The three entries, then ob handles: [24] the socket that listens, [32] the client, [40] its
+// The three entries, then gcroot handles: [24] the socket that listens, [32] the client, [40] its
 // reader, [48] its writer.
 [StructLayout(LayoutKind.Sequential, Size = 56)]
 internal struct SceneListenerRPC { }

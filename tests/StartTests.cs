@@ -29,7 +29,7 @@ public unsafe class StartTests
         Assert.True(Module1.__onexitbegin_app_domain != null);
         Assert.True(Module1.IsLockCreated());
         Assert.True(Module1.defaultDomainReady);
-        Assert.Contains((EventHandler)Module1.OnDomainUnload, b.ModuleUninitializer._ModuleUninitializer.handlers);
+        Assert.Contains((EventHandler)Module1.OnDomainUnload, CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.handlers);
 
         // The unload runs the exit work of both lists and releases the lock; a second event
         // changes nothing.
