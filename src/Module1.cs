@@ -986,7 +986,7 @@ internal partial class Module1
         }
         else
         {
-            result = (sbyte*)((nint)memmove(_First1, _First2, _Count));
+            result = (sbyte*)memmove(_First1, _First2, _Count);
         }
 
         return result;
@@ -1067,7 +1067,7 @@ internal partial class Module1
 
     internal static unsafe void Deallocate(std.dh* self, sbyte* _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 1UL);
+        DeallocateArray(_Ptr, _Count, 1UL);
     }
 
     internal static unsafe std.dg._Bxty* GetBuffer(std.cy* self)
@@ -1109,7 +1109,7 @@ internal partial class Module1
 
     internal static unsafe void Deallocate(std.du* self, sbyte* _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 1UL);
+        DeallocateArray(_Ptr, _Count, 1UL);
     }
 
     [SpecialName]
@@ -1120,27 +1120,27 @@ internal partial class Module1
 
     internal static unsafe ulong MaxSize(std.dh* self, std._Nil tag)
     {
-        return 18446744073709551615UL;
+        return ulong.MaxValue;
     }
 
     internal static unsafe sbyte* Allocate(std.dh* self, ulong _Count)
     {
-        return (sbyte*)((nint)axw(_Count, 1UL, true));
+        return (sbyte*)AllocateArray(_Count, 1UL, true);
     }
 
     internal static unsafe ulong TraitsMaxSize(std.du* _Al)
     {
-        return 18446744073709551615UL;
+        return ulong.MaxValue;
     }
 
     internal static unsafe sbyte* Allocate(std.du* self, ulong _Count)
     {
-        return (sbyte*)((nint)axw(_Count, 1UL, true));
+        return (sbyte*)AllocateArray(_Count, 1UL, true);
     }
 
     internal static unsafe ulong MaxSize(std.du* self)
     {
-        return 18446744073709551615UL;
+        return ulong.MaxValue;
     }
 
     internal static unsafe std.dh* Move(std.dh* _Arg)
@@ -1229,7 +1229,7 @@ internal partial class Module1
     {
         // The count is in 2-byte characters, so it is doubled to get bytes; for example, 10 chars
         // means 20 bytes.
-        return (char*)((nint)memmove(_S1, _S2, _N * 2UL));
+        return (char*)memmove(_S1, _S2, _N * 2UL);
     }
 
     internal static unsafe char* WideCharMove(char* _First1, char* _First2, ulong _Count)
@@ -1242,7 +1242,7 @@ internal partial class Module1
         else
         {
             // When the count is zero memmove is skipped and the destination is returned unchanged.
-            result = (char*)((nint)memmove(_First1, _First2, _Count * 2UL));
+            result = (char*)memmove(_First1, _First2, _Count * 2UL);
         }
 
         return result;
@@ -1277,7 +1277,7 @@ internal partial class Module1
         // and the remaining teardown steps follow in this exact sequence. Reordering them could
         // tear down a part that is still in use.
         ShutdownModeller(null);
-        delete((void*)modellerInterface, 8uL);
+        delete(modellerInterface, 8uL);
         NativeProc08();
         NativeProc27();
         NativeProc19();
@@ -1449,7 +1449,7 @@ internal partial class Module1
 
     internal static unsafe void Deallocate(std.jm* self, CommandLineParser.Option* _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 80ul);
+        DeallocateArray(_Ptr, _Count, 80ul);
     }
 
     internal static unsafe std.js* GetData(std.jl* self)
@@ -1480,7 +1480,7 @@ internal partial class Module1
 
     internal static unsafe void Deallocate(std.jp* self, int* _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 4ul);
+        DeallocateArray(_Ptr, _Count, 4ul);
     }
 
     internal static unsafe std.ka* GetData(std.jo* self)
@@ -1516,7 +1516,7 @@ internal partial class Module1
 
     internal static unsafe void Deallocate(std.dr* self, char* _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 2ul);
+        DeallocateArray(_Ptr, _Count, 2ul);
     }
 
     internal static unsafe std.df._Bxty* GetBuffer(std.cx* self)
@@ -1551,7 +1551,7 @@ internal partial class Module1
 
     internal static unsafe CommandLineParser.Option* Allocate(std.jm* self, ulong _Count)
     {
-        return (CommandLineParser.Option*)((nint)axw(_Count, 80ul, true));
+        return (CommandLineParser.Option*)AllocateArray(_Count, 80ul, true);
     }
 
     internal static unsafe std.jm* GetAllocatorConst(std.jl* self)
@@ -1561,7 +1561,7 @@ internal partial class Module1
 
     internal static unsafe void Deallocate(std.kb* self, CommandLineParser.Option* _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 80ul);
+        DeallocateArray(_Ptr, _Count, 80ul);
     }
 
     internal static unsafe std.ka* GetData(std.jz* self)
@@ -1581,7 +1581,7 @@ internal partial class Module1
 
     internal static unsafe int* Allocate(std.jp* self, ulong _Count)
     {
-        return (int*)((nint)axw(_Count, 4ul, true));
+        return (int*)AllocateArray(_Count, 4ul, true);
     }
 
     internal static unsafe std.jp* GetAllocatorConst(std.jo* self)
@@ -1591,7 +1591,7 @@ internal partial class Module1
 
     internal static unsafe void Deallocate(std.ki* self, int* _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 4ul);
+        DeallocateArray(_Ptr, _Count, 4ul);
     }
 
     internal static unsafe std.df* GetValue(std.db* self)
@@ -1612,7 +1612,7 @@ internal partial class Module1
 
     internal static unsafe void Deallocate(std.dv* self, char* _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 2ul);
+        DeallocateArray(_Ptr, _Count, 2ul);
     }
 
     internal static unsafe std.jm* GetAllocatorConst(std.jr* self)
@@ -1627,7 +1627,7 @@ internal partial class Module1
 
     internal static unsafe CommandLineParser.Option* Allocate(std.kb* self, ulong _Count)
     {
-        return (CommandLineParser.Option*)((nint)axw(_Count, 80ul, true));
+        return (CommandLineParser.Option*)AllocateArray(_Count, 80ul, true);
     }
 
     internal static unsafe std.jp* GetAllocatorConst(std.jz* self)
@@ -1642,7 +1642,7 @@ internal partial class Module1
 
     internal static unsafe int* Allocate(std.ki* self, ulong _Count)
     {
-        return (int*)((nint)axw(_Count, 4ul, true));
+        return (int*)AllocateArray(_Count, 4ul, true);
     }
 
     internal static unsafe ulong MaxSize(std.dr* self, std._Nil tag)
@@ -1653,7 +1653,7 @@ internal partial class Module1
 
     internal static unsafe char* Allocate(std.dr* self, ulong _Count)
     {
-        return (char*)((nint)axw(_Count, 2ul, true));
+        return (char*)AllocateArray(_Count, 2ul, true);
     }
 
     internal static unsafe ulong MaxSize(std.kb* self)
@@ -1673,7 +1673,7 @@ internal partial class Module1
 
     internal static unsafe char* Allocate(std.dv* self, ulong _Count)
     {
-        return (char*)((nint)axw(_Count, 2ul, true));
+        return (char*)AllocateArray(_Count, 2ul, true);
     }
 
     internal static unsafe ulong MaxSize(std.dv* self)
@@ -2117,7 +2117,7 @@ internal partial class Module1
         if (hostInstance == null)
         {
             // 112 bytes are reserved here, and this size must match the delete below.
-            SceneConvertServerHost* ptr = (SceneConvertServerHost*)(nint)@new(112ul);
+            SceneConvertServerHost* ptr = (SceneConvertServerHost*)@new(112ul);
             var constructed = false;
 
             SceneConvertServerHost* result;
@@ -2174,7 +2174,7 @@ internal partial class Module1
 
     internal static unsafe std.mi* Allocate(std.mp* self, ulong _Count)
     {
-        return (std.mi*)((nint)axw(_Count, 56ul, true));
+        return (std.mi*)AllocateArray(_Count, 56ul, true);
     }
 
     internal static unsafe std.mp* GetAllocator(std.mt* self)
@@ -2201,17 +2201,17 @@ internal partial class Module1
 
     internal static unsafe void Deallocate(std.mw* self, std.mi** _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 8ul);
+        DeallocateArray(_Ptr, _Count, 8ul);
     }
 
     internal static unsafe std.mi** Allocate(std.mw* self, ulong _Count)
     {
-        return (std.mi**)((nint)axw(_Count, 8ul, true));
+        return (std.mi**)AllocateArray(_Count, 8ul, true);
     }
 
     internal static unsafe void Deallocate(std.mp* self, std.mi* _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 56ul);
+        DeallocateArray(_Ptr, _Count, 56ul);
     }
 
     internal static unsafe std.mv* GetData(std.mt* self)
@@ -2228,7 +2228,7 @@ internal partial class Module1
     {
         // Frees the single 16-byte proxy and clears the pointer, so a second free finds null
         // instead of a freed block.
-        axx((void*)*(long*)self, 1ul, 16ul);
+        DeallocateArray((void*)*(long*)self, 1ul, 16ul);
         *(long*)self = 0L;
     }
 
@@ -2240,17 +2240,17 @@ internal partial class Module1
 
     internal static unsafe std.mi* Allocate(std.mx* self, ulong _Count)
     {
-        return (std.mi*)((nint)axw(_Count, 56ul, true));
+        return (std.mi*)AllocateArray(_Count, 56ul, true);
     }
 
     internal static unsafe void Deallocate(std.my* self, std._Container_proxy* _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 16ul);
+        DeallocateArray(_Ptr, _Count, 16ul);
     }
 
     internal static unsafe std._Container_proxy* Allocate(std.my* self, ulong _Count)
     {
-        return (std._Container_proxy*)((nint)axw(_Count, 16ul, true));
+        return (std._Container_proxy*)AllocateArray(_Count, 16ul, true);
     }
 
     internal static unsafe std._Container_proxy* AddressOf(std.my* self, std._Container_proxy* _Val)
@@ -2270,12 +2270,12 @@ internal partial class Module1
 
     internal static unsafe std.mi** Allocate(std.mz* self, ulong _Count)
     {
-        return (std.mi**)((nint)axw(_Count, 8ul, true));
+        return (std.mi**)AllocateArray(_Count, 8ul, true);
     }
 
     internal static unsafe void Deallocate(std.mz* self, std.mi** _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 8ul);
+        DeallocateArray(_Ptr, _Count, 8ul);
     }
 
     internal static unsafe ulong MaxSize(std.mp* self, std._Nil tag)
@@ -2295,7 +2295,7 @@ internal partial class Module1
 
     internal static unsafe void Deallocate(std.mx* self, std.mi* _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 56ul);
+        DeallocateArray(_Ptr, _Count, 56ul);
     }
 
     internal static unsafe std._Container_proxy* AddressOf(std._Container_proxy* _Val)
@@ -2305,12 +2305,12 @@ internal partial class Module1
 
     internal static unsafe std._Container_proxy* Allocate(std.nb* self, ulong _Count)
     {
-        return (std._Container_proxy*)((nint)axw(_Count, 16ul, true));
+        return (std._Container_proxy*)AllocateArray(_Count, 16ul, true);
     }
 
     internal static unsafe void Deallocate(std.nb* self, std._Container_proxy* _Ptr, ulong _Count)
     {
-        axx((void*)_Ptr, _Count, 16ul);
+        DeallocateArray(_Ptr, _Count, 16ul);
     }
 
     internal static unsafe std.mp* GetAllocatorConst(std.mu* self)
@@ -2810,7 +2810,7 @@ internal partial class Module1
             lockRefCount = 0;
         }
 
-        lockRefCount = lockRefCount + 1;
+        lockRefCount++;
     }
 
     [SecurityCritical]
@@ -2819,7 +2819,7 @@ internal partial class Module1
     {
         // When the last reference is released the lock object is dropped, and a later
         // AddLockReference then creates a new one.
-        lockRefCount = lockRefCount + -1;
+        lockRefCount--;
         if (lockRefCount == 0)
         {
             FreeLockHandle();

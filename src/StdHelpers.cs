@@ -2,7 +2,7 @@ using System;
 
 internal partial class Module1
 {
-    internal static unsafe void* axw(ulong _Count, ulong _Size, bool flag)
+    internal static unsafe void* AllocateArray(ulong _Count, ulong _Size, bool flag)
     {
         // No elements need no memory; a byte count that does not fit in 64 bits throws before
         // anything is allocated.
@@ -14,7 +14,7 @@ internal partial class Module1
         return @new(checked(_Count * _Size));
     }
 
-    internal static unsafe void axx(void* _Ptr, ulong _Count, ulong _Size)
+    internal static unsafe void DeallocateArray(void* _Ptr, ulong _Count, ulong _Size)
     {
         delete(_Ptr, _Count * _Size);
     }
